@@ -52,11 +52,11 @@ public class BoxTargetScript : MonoBehaviour {
 
       }
       
-      print (numOfBoxes + "     " + other.transform.name + "     " + GameConstants.numOfBoxes);
+      print (numOfBoxes + "     " + other.transform.name + "     " + GameConstants.numOfTotalBoxes);
 
-      // Until GameConstants.numOfBoxes boxes are delivered, the player arrow points back at Boxes
-      // and the target spot is hidden.
-      if (numOfBoxes < GameConstants.numOfBoxes) {
+      // Until every box under Boxes is delivered, the player arrow points back at Boxes and the
+      // target spot is hidden.
+      if (numOfBoxes < GameConstants.numOfTotalBoxes) {
       
         GameObject.Find ("PlayerArrow").SendMessage ("ChangeTarget", GameObject.Find ("Boxes"));
         

@@ -89,10 +89,10 @@ public class CarColliderScript2 : MonoBehaviour
                     parkingFiller.fillAmount = 0;
                     if (totalCars > 1)
                     {
-                        trailerColliders.GetChild(colliderCount - 1).gameObject.SetActive(true);
+                        trailerColliders.GetChild(colliderCount - 1).gameObject.SetActive(false);
                         // Enables slot colliderCount+1 by index, so TrailerColliders needs at
                         // least two children when totalCars is above 1.
-                        trailerColliders.GetChild(colliderCount).gameObject.SetActive(false);
+                        trailerColliders.GetChild(colliderCount).gameObject.SetActive(true);
                         GameObject.Find("MAIN").SendMessage("SwitchCar", colliderCount);
                     }
                     else

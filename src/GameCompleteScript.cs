@@ -39,13 +39,12 @@ public class GameCompleteScript :GssAdSdk.GSSNetworkHandlerDelegate
 		GameConstants.wasInGamePlay = true;
 		Time.timeScale = 1;
 
-		// Level 12 and later go to level selection, but the code still runs on and loads the
-		// Loading scene afterwards.
+		// Level 12 and later go to level selection instead.
 		if (PlayerPrefs.GetInt("Selected Level") < 12) {
 			PlayerPrefs.SetInt ("Selected Level", PlayerPrefs.GetInt("Selected Level") + 1);
 		} else {
 			Application.LoadLevel("LevelSelectionScene");
-			
+			return;
 		}
 
 		MelrovikAds.logScreen ("Next Level Button Click");

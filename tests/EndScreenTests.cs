@@ -50,4 +50,11 @@ public class EndScreenTests {
 		Assert.Equal ("Loading", Application.loadedLevelName);
 	}
 
+	[Fact]
+	public void NextFromLevel12GoesToLevelSelection () {
+		Screen<GameCompleteScript> ("Level12", 12).NextButtonClick ();
+		Assert.Equal ("LevelSelectionScene", Application.loadedLevelName);
+		Assert.Equal (12, PlayerPrefs.GetInt ("Selected Level"));
+	}
+
 }
