@@ -58,9 +58,80 @@ public class CarTests {
 	}
 
 	[Fact]
+	public void TwoCarsGoIntoTheTrailerSlotBySlot () {
+		Scene.Load ("Level4");
+		GameObject map = Scene.Make ("Map");
+		GameObject dot = Scene.Make ("playerdot1", map);
+		Scene.Make ("playerdot2", map);
+		Scene.Make ("Trailer", map);
+		GameObject done = Scene.Make ("Done", map, false);
+		string log = LoadTwoCars<CarColliderScript> ();
+		Assert.Contains ("SendMessage Change_camera has no receiver!", log);
+		Assert.False (dot.activeSelf);
+		Assert.True (done.activeSelf);
+	}
+
+	[Fact]
 	public void TwoCarsGoIntoTheTrailerSlotBySlotWithTheSecondVariant () {
 		Scene.Load ("Level4");
 		LoadTwoCars<CarColliderScript2> ();
+	}
+
+	[Fact]
+	public void InLevel1TheSecondSlotOpensOnlyOnceTheSecondCarIsFuelled () {
+		Scene.Load ("Level1");
+		Trailer<CarColliderScript> (2);
+		GameObject dot2 = Scene.Make ("playerdot2");
+		Collider first = Car ("Car1"), second = Car ("Car2");
+		FuelFillingScript fuel = second.transform.parent.parent.gameObject.AddComponent<FuelFillingScript> ();
+		fuel.sportsCoupe2 = fuel.gameObject;
+		fuel.fuelCamera = Scene.Make ("FuelCamera");
+		Image fuelGauge = Scene.Make ("FuelFiller").AddComponent<Image> ();
+		Collider station = Scene.Make ("ParkingStatic3").AddComponent<Collider> ();
+		Scene.Run (0.1f);
+		Assert.False (dot2.activeSelf);
+
+		Scene.StayUntil (slots, first, () => first.transform.parent.parent.rigidbody.isKinematic);
+		Assert.True (dot2.activeSelf);
+		Assert.False (slots.transform.GetChild (1).gameObject.activeSelf);
+
+		Scene.StayUntil (fuel.gameObject, station, () => fuelGauge.fillAmount > 0.5f);
+		Assert.True (fuel.fuelCamera.activeSelf);
+		Assert.True (fuel.rigidbody.isKinematic);
+		Scene.StayUntil (fuel.gameObject, station, () => !arrow.activeSelf);
+		Assert.Equal (0, fuelGauge.fillAmount);
+		Assert.False (fuel.fuelCamera.activeSelf);
+		Assert.False (fuel.rigidbody.isKinematic);
+		Assert.True (slots.transform.GetChild (1).gameObject.activeSelf);
+
+		// Fuelling is done once only.
+		Scene.StayUntil (fuel.gameObject, station, () => fuel.fuelCamera.activeSelf);
+		Assert.Equal (0, fuelGauge.fillAmount);
+		Assert.False (fuel.fuelCamera.activeSelf);
+	}
+
+	[Fact]
+	public void TwoStageParkingSwitchesCarThenEndsTheLevel () {
+		Scene.Load ("Level7");
+		Image gauge = Scene.Make ("ParkingFiller").AddComponent<Image> ();
+		CarDestinationScript car = Scene.Make ("Car").AddComponent<CarDestinationScript> ();
+		Collider first = (car.Collider1 = Scene.Make ("Collider1")).AddComponent<Collider> ();
+		Collider second = (car.Collider2 = Scene.Make ("Collider2")).AddComponent<Collider> ();
+		car.levelCompleteDialog = Scene.Make ("LevelComplete", null, false);
+		car.levelCompleteAnimation = Scene.Make ("LevelCompleteAnimation", null, false);
+		Scene.Make ("MAIN");
+		Scene.Make ("Main Camera");
+		Scene.Run (0.1f);
+		Assert.False (car.Collider2.activeSelf);
+
+		string log = Scene.Output (() => Scene.StayUntil (car.gameObject, first, () => !car.Collider1.activeSelf));
+		Assert.Equal (0, gauge.fillAmount);
+		Assert.True (car.Collider2.activeSelf);
+		Assert.Contains ("SendMessage SwitchCar has no receiver!", log);
+		Assert.Contains ("SendMessage Change_camera has no receiver!", log);
+
+		Scene.StayUntil (car.gameObject, second, () => !gauge.gameObject.activeSelf);
+		Scene.ShowsInTurn (car.levelCompleteAnimation, 0.1f, car.levelCompleteDialog, 4);
 	}
 
 	[Fact]
@@ -78,5 +149,31 @@ public class CarTests {
 
 		Scene.StayUntil (car.gameObject, parking, () => !gauge.gameObject.activeSelf);
 		Scene.ShowsInTurn (car.levelCompleteAnimation, 0.1f, car.levelCompleteDialog, 4);
+	}
+
+	[Fact]
+	public void LeavingATriggerEmptiesTheGauge () {
+		Scene.Load ("Level7");
+		Trailer<CarColliderScript> (2);
+		Collider car = Car ("Car1");
+		CarParkingScript parking = Scene.Make ("Car2").AddComponent<CarParkingScript> ();
+		CarDestinationScript destination = Scene.Make ("Car3").AddComponent<CarDestinationScript> ();
+		destination.Collider1 = Scene.Make ("Collider1");
+		destination.Collider2 = Scene.Make ("Collider2");
+		FuelFillingScript fuel = car.transform.parent.parent.gameObject.AddComponent<FuelFillingScript> ();
+		fuel.sportsCoupe2 = fuel.gameObject;
+		fuel.fuelCamera = Scene.Make ("FuelCamera");
+		Image fuelGauge = Scene.Make ("FuelFiller").AddComponent<Image> ();
+		Scene.Run (0.1f);
+		Leave (slots, car, gauge);
+		Leave (parking.gameObject, Scene.Make ("Parking").AddComponent<Collider> (), gauge);
+		Leave (destination.gameObject, destination.Collider1.AddComponent<Collider> (), gauge);
+		Leave (fuel.gameObject, Scene.Make ("ParkingStatic3").AddComponent<Collider> (), fuelGauge);
+	}
+
+	static void Leave (GameObject receiver, Collider zone, Image gauge) {
+		Scene.StayUntil (receiver, zone, () => gauge.fillAmount > 0.5f);
+		receiver.SendMessage ("OnTriggerExit", zone);
+		Assert.Equal (0, gauge.fillAmount);
 	}
 }

@@ -38,6 +38,24 @@ public class EndScreenTests {
 	}
 
 	[Fact]
+	public void NoUnlockWhenTheNextLevelIsUnlockedAndLevel13UnlocksClassic () {
+		GameCompleteScript complete = Screen<GameCompleteScript> ("Level13", 5);
+		PlayerPrefs.SetInt ("Levels Unlocked", 9);
+		Show (complete);
+		Assert.Equal (9, PlayerPrefs.GetInt ("Levels Unlocked"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("ClassicLevel_unlocked"));
+	}
+
+	[Fact]
+	public void TheAdsCounterGoesRoundAndBothEndScreensShareIt () {
+		GameCompleteScript complete = Screen<GameCompleteScript> ("Level3");
+		PlayerPrefs.SetInt ("Ads", 3);
+		Assert.Contains ("MelrovikAds.getInterestitial: GamePlay3", Show (complete));
+		Assert.Contains ("MelrovikAds.getInterestitial: GamePlay\n", Show (Scene.Make ("Fail", null, false).AddComponent<GameFailScript> ()));
+		Assert.Equal (5, PlayerPrefs.GetInt ("Ads"));
+	}
+
+	[Fact]
 	public void NextFromLevel1GoesThroughLoadingToLevel2 () {
 		GameCompleteScript complete = Screen<GameCompleteScript> ("Level1", 1);
 		AudioSource sound = GameObject.Find ("Canvas").audio;
@@ -57,4 +75,55 @@ public class EndScreenTests {
 		Assert.Equal (12, PlayerPrefs.GetInt ("Selected Level"));
 	}
 
+	[Fact]
+	public void TheCompleteScreensOtherButtonsLoadTheirScenes () {
+		Screen<GameCompleteScript> ("Level4").MainMenuButtonClick ();
+		Assert.Equal ("Loading", Application.loadedLevelName);
+		Assert.Equal ("MainMenu", GameConstants.sceneToLoad);
+		Screen<GameCompleteScript> ("Level4").RestartButtonClick ();
+		Assert.Equal ("Level4", Application.loadedLevelName);
+		Screen<GameCompleteScript> ("Level13").next_button_for_level13 ();
+		Assert.Equal ("Level14", Application.loadedLevelName);
+		Screen<GameCompleteScript> ("Level14").next_button_for_level14 ();
+		Assert.Equal ("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void FailScreenShowsAnAdAndItsButtonsLeaveOrRestart () {
+		GameFailScript fail = Screen<GameFailScript> ("Level5");
+		PlayerPrefs.SetInt ("Checkpoint", 2);
+		PlayerPrefs.SetInt ("Ads", 1);
+		string log = Show (fail);
+		Assert.Contains ("MelrovikAds.logScreen: Level Level5 failed", log);
+		Assert.Contains ("MelrovikAds.getInterestitial: GamePlay1", log);
+		Assert.True (GameConstants.isGameOver);
+		Time.timeScale = 0;
+		fail.RestartButtonClick ();
+		Assert.Equal (1, Time.timeScale);
+		Assert.Equal ("Level5", Application.loadedLevelName);
+		Assert.Equal (2, PlayerPrefs.GetInt ("Checkpoint"));
+
+		Scene.Make ("Canvas").AddComponent<AudioSource> ();
+		fail.MainMenuButtonClick ();
+		Assert.Equal (0, PlayerPrefs.GetInt ("Checkpoint"));
+		Assert.Equal ("MainMenu", GameConstants.sceneToLoad);
+		Assert.Equal ("Loading", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void AdSdkCallbacksInitialiseAndQuitTellTheSdk () {
+		GameCompleteScript complete = Screen<GameCompleteScript> ("Level3");
+		GameFailScript fail = Scene.Make ("Fail").AddComponent<GameFailScript> ();
+		GamePlayScript gamePlay = Scene.Make ("GamePlay").AddComponent<GamePlayScript> ();
+		complete.gameObject.SetActive (true);
+		string log = Scene.Output (() => {
+			complete.NetworkCallSuccess ("config");
+			fail.NetworkCallFailure ("offline");
+			foreach (MonoBehaviour script in new MonoBehaviour[] { complete, fail, gamePlay })
+				script.SendMessage ("OnApplicationQuit");
+		});
+		Assert.Contains ("MelrovikAds.init: config", log);
+		Assert.Contains ("MelrovikAds.init: null", log);
+		Assert.Equal (3, log.Split ("MelrovikAds.onApplicationQuit").Length - 1);
+	}
 }

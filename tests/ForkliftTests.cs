@@ -33,6 +33,37 @@ public class ForkliftTests {
 	}
 
 	[Fact]
+	public void PickingABoxInLevel6ShowsTheTargetSpotAndLifts () {
+		Scene.Load ("Level6");
+		Yard (1);
+		ForkliftCollisionScript forklift = Scene.Make ("Forklift").AddComponent<ForkliftCollisionScript> ();
+		forklift.controls = controls;
+		Scene.Run (0.1f);
+		targetSpot.SetActive (false);
+		string log = Scene.Output (() => forklift.SendMessage ("OnCollisionEnter", new Collision (Box (1).gameObject)));
+		Assert.True (targetSpot.activeSelf);
+		Assert.False (targetArrow.activeSelf);
+		Assert.Contains ("SendMessage ChangeTarget has no receiver!", log);
+		Assert.DoesNotContain ("SetSelectedBoxNum has no receiver", log);
+		Assert.False (controls.activeSelf);
+		Assert.True (GameObject.Find ("LiftMode").GetComponent<Animator> ().GetBool ("PlayAnim"));
+	}
+
+	[Fact]
+	public void InLevel2TheLiftRunsAtTheTargetSpot () {
+		Scene.Load ("Level2");
+		Yard (1);
+		ForkliftCollisionScript forklift = Scene.Make ("Forklift").AddComponent<ForkliftCollisionScript> ();
+		forklift.controls = controls;
+		Scene.Run (0.1f);
+		forklift.SendMessage ("OnCollisionEnter", new Collision (Box (1).gameObject));
+		Assert.True (controls.activeSelf);
+		forklift.SendMessage ("OnTriggerEnter", targetSpot.AddComponent<Collider> ());
+		Assert.False (controls.activeSelf);
+		Assert.True (GameObject.Find ("LiftMode").GetComponent<Animator> ().GetBool ("PlayAnim"));
+	}
+
+	[Fact]
 	public void EveryBoxMustBeDeliveredAndEachCountsOnce () {
 		Scene.Load ("Level5");
 		Yard (2);
@@ -57,4 +88,16 @@ public class ForkliftTests {
 		Assert.True (dialog.activeSelf);
 	}
 
+	[Fact]
+	public void InLevel10TheLastBoxHandsOverToThePlane () {
+		Scene.Load ("Level10");
+		BoxTargetScript target = Yard (1);
+		GameObject forkliftData = Scene.Make ("ForkLift Data");
+		target.planeData = Scene.Make ("Plane Data", null, false);
+		Scene.Run (0.1f);
+		targetSpot.SendMessage ("OnTriggerEnter", Box (1));
+		Assert.False (forkliftData.activeSelf);
+		Assert.True (target.planeData.activeSelf);
+		Assert.True (controls.activeSelf);
+	}
 }
