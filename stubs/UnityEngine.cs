@@ -272,8 +272,8 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public static Camera main {
 			get {
-				GameObject camera = GameObject.scene.Find (go => go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera> ());
-				return camera == null ? null : camera.GetComponent<Camera> ();
+				return GameObject.scene.Where (go => go.tag == "MainCamera" && go.activeInHierarchy)
+					.Select (go => go.GetComponent<Camera> ()).FirstOrDefault (camera => camera);
 			}
 		}
 	}

@@ -32,13 +32,19 @@ public class ForkliftTests {
 		return GameObject.Find ("box" + n).GetComponent<Collider> ();
 	}
 
-	[Fact]
-	public void PickingABoxInLevel6ShowsTheTargetSpotAndLifts () {
-		Scene.Load ("Level6");
+	// The yard with one box, and the forklift, after the first frame.
+	ForkliftCollisionScript Forklift (string level) {
+		Scene.Load (level);
 		Yard (1);
 		ForkliftCollisionScript forklift = Scene.Make ("Forklift").AddComponent<ForkliftCollisionScript> ();
 		forklift.controls = controls;
 		Scene.Run (0.1f);
+		return forklift;
+	}
+
+	[Fact]
+	public void PickingABoxInLevel6ShowsTheTargetSpotAndLifts () {
+		ForkliftCollisionScript forklift = Forklift ("Level6");
 		targetSpot.SetActive (false);
 		string log = Scene.Output (() => forklift.SendMessage ("OnCollisionEnter", new Collision (Box (1).gameObject)));
 		Assert.True (targetSpot.activeSelf);
@@ -51,11 +57,7 @@ public class ForkliftTests {
 
 	[Fact]
 	public void InLevel2TheLiftRunsAtTheTargetSpot () {
-		Scene.Load ("Level2");
-		Yard (1);
-		ForkliftCollisionScript forklift = Scene.Make ("Forklift").AddComponent<ForkliftCollisionScript> ();
-		forklift.controls = controls;
-		Scene.Run (0.1f);
+		ForkliftCollisionScript forklift = Forklift ("Level2");
 		forklift.SendMessage ("OnCollisionEnter", new Collision (Box (1).gameObject));
 		Assert.True (controls.activeSelf);
 		forklift.SendMessage ("OnTriggerEnter", targetSpot.AddComponent<Collider> ());
