@@ -89,10 +89,10 @@ public class PlaneCollisionDetection : MonoBehaviour {
     if (!other.transform.tag.Equals ("ParkingSpot")) {
 
       // Adds the seconds spent inside any trigger not tagged ParkingSpot. Leaving any trigger or
-      // collision resets it to 0.
+      // collision resets it to 0. The explosion comes once, on the frame it passes 2 s.
       collisionTimer += 1 * Time.deltaTime;
 
-      if (collisionTimer == 2f) {
+      if (collisionTimer >= 2f && collisionTimer - Time.deltaTime < 2f) {
 
         GameObject explosion = Instantiate (Resources.Load ("Prefab/explosion", typeof(GameObject))) as GameObject;
         explosion.transform.position = transform.root.position;

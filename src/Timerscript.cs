@@ -27,6 +27,8 @@ public class Timerscript : MonoBehaviour {
 		}else if(timeleft<0.5f && min==0){
 			timer.text = min + ":" + Mathf.Round(timeleft);
 			Level_fail_dialog.SetActive (true);
+			// The countdown stops at zero.
+			timeleft = 0;
 		}
 		timer.text = min + ":" + Mathf.Round(timeleft);
 		if(timeleft<=0.0f){

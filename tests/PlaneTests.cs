@@ -33,6 +33,16 @@ public class PlaneTests {
 	}
 
 	[Fact]
+	public void TwoSecondsInsideAnObstacleTriggerExplodeOnceAndFailTheLevel () {
+		Scene.Load ("Level11");
+		PlaneCollisionDetection plane = Plane ();
+		Collider cloud = Scene.Make ("Cloud").AddComponent<Collider> ();
+		Scene.StayUntil (plane.gameObject, cloud, () => plane.levelFailDialog.activeSelf);
+		Assert.True (plane.levelFailDialog.activeSelf);
+		Assert.Equal (1, plane.transform.childCount);
+	}
+
+	[Fact]
 	public void TheOceanFailsTheLevelSooner () {
 		Scene.Load ("Level11");
 		PlaneCollisionDetection plane = Plane ();
