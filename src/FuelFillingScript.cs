@@ -11,7 +11,7 @@ public class FuelFillingScript : MonoBehaviour {
 	public GameObject fuelCamera;
 	private bool isEntered;
 	private bool gasFilled;
-	private GameObject tralierCollider2;
+	private GameObject trailerColliders;
 
 	void Start () {
 
@@ -19,7 +19,7 @@ public class FuelFillingScript : MonoBehaviour {
 		fuelCamera.SetActive(false);
 		isEntered = false;
 		gasFilled = false;
-		tralierCollider2 = GameObject.Find ("TrailerColliders");
+		trailerColliders = GameObject.Find ("TrailerColliders");
 	}
 	
 	// Update is called once per frame
@@ -67,9 +67,9 @@ public class FuelFillingScript : MonoBehaviour {
 
 		if (Application.loadedLevelName == "Level1") {
 			gasFilled = true;
-			Debug.Log ("tralierCollider2" + tralierCollider2);
+			Debug.Log ("trailerColliders" + trailerColliders);
 			// Only Level1 tells TrailerColliders to enable its second collider after fuelling.
-			tralierCollider2.SendMessage("CheckCollider2On");
+			trailerColliders.SendMessage("CheckCollider2On");
 		}
 	}
 
