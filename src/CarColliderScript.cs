@@ -55,7 +55,7 @@ public class CarColliderScript : MonoBehaviour {
   }
 
 
-    IEnumerator wait()
+    IEnumerator ShowTruckControls()
     {
         yield return new WaitForSeconds(1f);
 

@@ -42,18 +42,18 @@ public class GamePlayScript : MonoBehaviour {
         if (Application.loadedLevelName == "Level13")
         {
             objective_text.text = "CareFully!! Park the Cars Inside Trailer, Fuel the Second Car before Freighting";
-            StartCoroutine(wait(1f));
+            StartCoroutine(ShowDialog(1f));
             
         }
         if (Application.loadedLevelName == "Level14")
         {
             objective_text.text = "Carefully Drive the Truck Outside the Shopping Mart";
-            StartCoroutine(wait(1f));
+            StartCoroutine(ShowDialog(1f));
         }
 
 	}
 
-    IEnumerator wait(float delay)
+    IEnumerator ShowDialog(float delay)
     {
         yield return new WaitForSeconds(delay);
         // Child 0 is the dialog panel; this relies on the child order in the scene.
