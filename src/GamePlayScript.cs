@@ -23,8 +23,7 @@ public class GamePlayScript : MonoBehaviour {
 		GssAdSdk.MelrovikAds.logScreen ("Level " + Application.loadedLevelName);
 		// Made with new rather than AddComponent, so the instance is not attached to any
 		// GameObject.
-		LevelSelectionScript set = new LevelSelectionScript();
-		set.GetLevelData();
+		new LevelSelectionScript().GetLevelData();
 
         if (GameObject.Find("AircraftPropeller"))
         {
