@@ -45,37 +45,37 @@ public class GameFailScript : GssAdSdk.GSSNetworkHandlerDelegate
 		if (!displayAdsOnce) {
 			displayAdsOnce = true;
 
-			int a = PlayerPrefs.GetInt ("Ads");
-			if (a % 4 == 0) {
+			int adCount = PlayerPrefs.GetInt ("Ads");
+			if (adCount % 4 == 0) {
 
 				MelrovikAds.getInterestitial ("GamePlay");
 				MelrovikAds.logScreen ("Admob Interstitial");
 				Debug.Log ("Admob Interstitial");
-				a++;
-				PlayerPrefs.SetInt ("Ads", a);
-			} else if (a % 4 == 1) {
+				adCount++;
+				PlayerPrefs.SetInt ("Ads", adCount);
+			} else if (adCount % 4 == 1) {
 
 				MelrovikAds.getInterestitial ("GamePlay1");
 				Debug.Log ("Chartboost Interstitial");
 				MelrovikAds.logScreen ("Chartboost Interstitial");
-				a++;
-				PlayerPrefs.SetInt ("Ads", a);
+				adCount++;
+				PlayerPrefs.SetInt ("Ads", adCount);
 			}
-			else if (a % 4 == 2) {
+			else if (adCount % 4 == 2) {
 				
 				MelrovikAds.getInterestitial ("GamePlay2");
 				MelrovikAds.logScreen ("Admob Interstitial");
 				Debug.Log ("Admob Interstitial");
-				a++;
-				PlayerPrefs.SetInt ("Ads", a);
+				adCount++;
+				PlayerPrefs.SetInt ("Ads", adCount);
 			} 
-			else if (a % 4 == 3) {
+			else if (adCount % 4 == 3) {
 				
 				MelrovikAds.getInterestitial ("GamePlay3");
 				MelrovikAds.logScreen ("Chartboost Interstitial");
 				Debug.Log ("Chartboost Interstitial");
-				a++;
-				PlayerPrefs.SetInt ("Ads", a);
+				adCount++;
+				PlayerPrefs.SetInt ("Ads", adCount);
 			} 
 		}
 		GameConstants.AdShowTime++;
